@@ -85,6 +85,8 @@ public class game_manager : MonoBehaviour {
 		AdsManager.defaultManager.level_pause_ad();
 	}
     public void game_resume() {
+		// The pause's pending slow-down and mute would undo the resume.
+		CancelInvoke ();
 		Time.timeScale = 1.0f;
 		audio();
         play_sounds.access.btn_clk();
@@ -149,9 +151,9 @@ public class game_manager : MonoBehaviour {
 		PlayerPrefs.SetInt ("free_hit", 1);
 	}
 	void time_zero() {
-		// Invoke counts scaled time, so at 0.001 the 5-second stop waits about 5000 real seconds.
+		// Invoke counts scaled time, so the delay is scaled too: the stop falls 5 real seconds later.
 		Time.timeScale = 0.001f;
-		Invoke ("stop", 5.0f);
+		Invoke ("stop", 5.0f * Time.timeScale);
 	}
 	void audio() {
 		if (PlayerPrefs.GetString ("audio") == "true") {

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// Marks a car lamp for lighter.detector; its Light is on the same object.
+public class my_lights : MonoBehaviour {
+}
