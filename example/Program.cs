@@ -83,7 +83,7 @@ public static class Program {
 			RCC_UIDashboardButton.gearDirection = int.Parse (w [1]);
 		} else if (w.Length == 2 && w [0] == "wait") {
 			Engine.run (float.Parse (w [1]));
-		} else if (w.Length >= 2 && w.Length <= 3 && (w [0] == "enter" || w [0] == "exit")) {
+		} else if (w.Length >= 2 && (w [0] == "enter" || w [0] == "exit")) {
 			var collider = find (w.Length == 3 ? w [2] : "car")?.GetComponent<Collider> ();
 			if (find (w [1]) == null || collider == null) {
 				return "no trigger " + w [1] + " or collider in the scene";

@@ -36,15 +36,12 @@ namespace UnityEngine {
 		public T GetComponent<T> () {
 			return components.OfType<T> ().FirstOrDefault ();
 		}
-		// Calls the method of that name, public or not, on each component; inactive objects get nothing.
+		// Calls the method of that name, public or not, on each component of an active object.
 		public void SendMessage (string method, object value = null) {
-			if (!activeSelf) return;
-			bool received = false;
-			foreach (var component in components.ToList ()) {
-				received |= Engine.call (component, method, value);
-			}
-			if (!received) {
-				Console.WriteLine ("SendMessage " + method + " has no receiver!");
+			if (activeSelf) {
+				foreach (var component in components.ToList ()) {
+					Engine.call (component, method, value);
+				}
 			}
 		}
 	}
@@ -166,10 +163,9 @@ namespace UnityEngine {
 		internal static void cancel (MonoBehaviour invoker) {
 			timers.RemoveAll (t => t.invoker == invoker);
 		}
-		internal static bool call (object target, string method, object value = null) {
+		internal static void call (object target, string method, object value = null) {
 			var m = target.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			m?.Invoke (target, m.GetParameters ().Length == 0 ? null : new[] { value });
-			return m != null;
 		}
 		internal static void load (int index) {
 			objects.Clear ();

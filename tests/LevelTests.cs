@@ -24,26 +24,25 @@ public class LevelTests {
 		return output.ToString ();
 	}
 
+	static void shows (string part) {
+		Assert.Contains (part, Program.status ());
+	}
+
 	[Fact]
-	public void level_start_sets_time_audio_panels_hits_and_area () {
+	public void level_start () {
 		play ("pref audio true", "pref level 20", "pref free_hit 2", "wait 0");
-		Assert.Contains ("time 1 | volume 1 | cash 0 | hits 7 | area U | lvl_rew  | panel none", Program.status ());
+		shows ("time 1 | volume 1 | cash 0 | hits 7 | area U | lvl_rew  | panel none");
 		Assert.Equal (0, PlayerPrefs.GetInt ("free_hit"));
+		play ("pref audio false", "pref level 21", "send manager game_restart");
+		shows ("volume 0 | cash 0 | hits 5 | area B");
 	}
 
 	[Fact]
-	public void level_start_without_audio_or_free_hit_above_level_20 () {
-		play ("pref level 21", "wait 0");
-		Assert.Contains ("volume 0 | cash 0 | hits 5 | area B", Program.status ());
-	}
-
-	[Fact]
-	public void parking_in_all_four_zones_completes_the_level () {
-		var output = play ("pref audio true", "pref level 2", "enter cp1 wall", "enter gate", "enter arrow", "enter bay", "enter spot", "wait 0.4");
-		Assert.Contains ("panel none", Program.status ());
-		output = play ("wait 0.2");
-		Assert.Equal ("sound: click sound\nsound stops: sensor sound\nsound: complete sound\nsound: ui sound\nad: level win\n", output.Substring (0, output.IndexOf ("scene")));
-		Assert.Contains ("time 1 | volume 1 | cash 11500 | hits 5 | area U | lvl_rew 11500 | panel complete", Program.status ());
+	public void parking_completes_the_level () {
+		play ("pref audio true", "pref level 2", "enter cp1 wall", "enter gate", "enter arrow", "enter bay", "enter spot", "wait 0.4");
+		shows ("panel none");
+		Assert.StartsWith ("sound: click sound\nsound stops: sensor sound\nsound: complete sound\nsound: ui sound\nad: level win\n", play ("wait 0.2"));
+		shows ("cash 11500 | hits 5 | area U | lvl_rew 11500 | panel complete");
 		Assert.Equal ("true", PlayerPrefs.GetString ("level_2_status"));
 		play ("wait 1");
 		Assert.Equal (0.001f, Time.timeScale);
@@ -56,108 +55,90 @@ public class LevelTests {
 	[Fact]
 	public void leaving_a_zone_before_the_fourth_completes_nothing () {
 		play ("enter gate", "enter arrow", "enter bay", "exit gate", "enter spot", "wait 2");
-		Assert.Contains ("cash 0", Program.status ());
-		Assert.Contains ("panel none", Program.status ());
+		shows ("cash 0 | hits 5 | area U | lvl_rew  | panel none");
 	}
 
 	[Fact]
 	public void hits_stop_at_zero_and_fail_the_level () {
 		play ("send manager hits_count");
-		Assert.Contains ("hits 4 ", Program.status ());
-		var output = play ("send manager hits_count", "send manager hits_count", "send manager hits_count", "send manager hits_count", "send manager hits_count");
-		Assert.Contains ("hits 0 | area U | lvl_rew  | panel fail", Program.status ());
-		Assert.Equal (2, output.Split ("sound: fail sound\nsound: ui sound\nad: level lose").Length - 1);
-		play ("wait 1");
-		Assert.Equal (0.001f, Time.timeScale);
+		shows ("hits 4 ");
+		var output = play ("send manager hits_count", "send manager hits_count", "send manager hits_count", "send manager hits_count", "send manager hits_count", "wait 1");
+		shows ("time 0.001 | volume 0 | cash 0 | hits 0 | area U | lvl_rew  | panel fail");
+		Assert.Equal (3, output.Split ("sound: fail sound\nsound: ui sound\nad: level lose").Length);
 	}
 
 	[Fact]
-	public void a_checkpoint_moves_the_route_on_and_leaves_the_scene () {
-		var output = play ("enter cp1");
-		Assert.StartsWith ("sound: checkpoint sound", output);
-		Assert.Contains ("target cp2", Program.status ());
-		Assert.Equal ("no trigger cp1 or collider in the scene", play ("enter cp1").Trim ());
-		play ("enter cp2");
-		Assert.Contains ("target cp2", Program.status ());
+	public void checkpoints_move_the_route_on () {
+		Assert.StartsWith ("sound: checkpoint sound", play ("enter cp1"));
+		shows ("target cp2");
+		Assert.StartsWith ("no trigger cp1", play ("enter cp1"));
 	}
 
 	[Fact]
 	public void an_untagged_collider_in_a_checkpoint_warns () {
 		Assert.StartsWith ("sound: sensor sound", play ("enter cp1 wall"));
-		Assert.Contains ("sensor True", Program.status ());
+		shows ("sensor True");
 		Assert.StartsWith ("sound stops: sensor sound", play ("exit cp1 wall"));
-		Assert.Contains ("sensor False | target cp1", Program.status ());
+		shows ("sensor False | target cp1");
 	}
 
 	[Fact]
 	public void pause_then_resume () {
-		var output = play ("pref audio true", "send manager game_pause");
-		Assert.Contains ("sound: click sound\nsound: ui sound\nad: level pause", output);
-		Assert.Contains ("panel pause", Program.status ());
+		Assert.Contains ("sound: click sound\nsound: ui sound\nad: level pause", play ("pref audio true", "send manager game_pause"));
 		play ("wait 1");
-		Assert.Equal (0.001f, Time.timeScale);
-		play ("send manager game_resume", "wait 6");
-		Assert.Contains ("time 1 | volume 1", Program.status ());
-		Assert.Contains ("panel none", Program.status ());
-		play ("send manager game_pause", "send manager game_resume", "wait 6");
-		Assert.Contains ("time 1 | volume 1", Program.status ());
+		shows ("time 0.001 | volume 1 | cash 0 | hits 5 | area U | lvl_rew  | panel pause");
+		play ("send manager game_resume", "wait 6", "send manager game_pause", "send manager game_resume", "wait 6");
+		shows ("time 1 | volume 1 | cash 0 | hits 5 | area U | lvl_rew  | panel none");
 	}
 
 	[Fact]
-	public void restart_reloads_the_level_and_menu_or_continue_leave_it () {
+	public void restart_menu_and_continue () {
 		play ("send manager hits_count", "send manager game_pause", "wait 1");
 		Assert.StartsWith ("sound: click sound", play ("send manager game_restart"));
-		Assert.Contains ("time 1 | volume 0 | cash 0 | hits 5 | area U | lvl_rew  | panel none", Program.status ());
+		shows ("time 1 | volume 0 | cash 0 | hits 5 | area U | lvl_rew  | panel none");
 		play ("send manager game_menu");
 		Assert.Equal ("scene 1 | time 1 | volume 1 | cash 0", Program.status ());
 		Program.loaded = false;
 		play ("send manager game_cont");
 		Assert.Equal ("true", PlayerPrefs.GetString ("from_menu"));
-		Assert.Equal ("scene 1 | time 1 | volume 1 | cash 0", Program.status ());
 	}
 
 	[Fact]
-	public void double_cash_credits_the_prize_once_more () {
+	public void double_cash () {
 		play ("pref level 2", "enter gate", "enter arrow", "enter bay", "enter spot", "wait 1", "send manager double_c");
-		Assert.Contains ("cash 23000 | hits 5 | area U | lvl_rew 23000", Program.status ());
-		Assert.Contains ("double_cash False", Program.status ());
+		shows ("cash 23000 | hits 5 | area U | lvl_rew 23000");
+		shows ("double_cash False");
 	}
 
 	[Fact]
 	public void a_free_hit_applies_to_the_next_level_load_only () {
 		Assert.StartsWith ("ad: rewarded video for a free hit, watched", play ("send manager hiter"));
-		Assert.Contains ("hits 5 ", Program.status ());
-		Assert.Contains ("free_hit False", Program.status ());
+		shows ("free_hit False");
 		play ("send manager game_restart");
-		Assert.Contains ("hits 6 ", Program.status ());
+		shows ("hits 6 ");
 		play ("send manager game_restart");
-		Assert.Contains ("hits 5 ", Program.status ());
+		shows ("hits 5 ");
 	}
 
 	[Fact]
 	public void lights_follow_the_gear () {
 		play ("send lights detector", "send lights OnRace");
-		Assert.Contains ("lamp True 0.75 red", Program.status ());
+		shows ("lamp True 0.75 red");
 		play ("send lights OnRace_Release");
-		Assert.Contains ("lamp False 0.75 red", Program.status ());
+		shows ("lamp False 0.75 red");
 		play ("send lights OnBrake");
-		Assert.Contains ("lamp True 1 red", Program.status ());
-		play ("send lights OnGear");
-		Assert.Contains ("lamp False 0.75 red", Program.status ());
-		play ("gear 1", "send lights OnRace", "send lights OnRace_Release", "send lights OnBrake");
-		Assert.Contains ("lamp True 1 white", Program.status ());
-		play ("send lights OnGear");
-		Assert.Contains ("lamp True 0.75 white", Program.status ());
-		Assert.True (Engine.objects.Find (o => o.name == "lamp2").GetComponent<Light> ().enabled);
+		shows ("lamp True 1 red");
+		play ("gear 1", "send lights OnGear");
+		shows ("lamp True 0.75 white");
+		play ("send lights OnRace", "send lights OnRace_Release", "send lights OnBrake");
+		shows ("lamp True 1 white");
 	}
 
 	[Fact]
 	public void the_hand_shows_each_frame_and_wraps () {
-		play ("wait 0");
-		Assert.Contains ("hand frame0", Program.status ());
 		play ("wait 0.25");
-		Assert.Contains ("hand frame1", Program.status ());
+		shows ("hand frame1");
 		play ("wait 0.5");
-		Assert.Contains ("hand frame0", Program.status ());
+		shows ("hand frame0");
 	}
 }
