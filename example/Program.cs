@@ -48,7 +48,8 @@ public static class Program {
 		add<ParkingArrowZone> ("arrow").arrow = new GameObject ("arrow sign");
 		add<ParkingBay> ("bay");
 		add<ParkingSpot> ("spot");
-		add<lighter> ("lights");
+		// Unity gives an unassigned array field an empty array.
+		add<lighter> ("lights").lite = new my_lights [0];
 		add<my_lights> ("lamp1").gameObject.AddComponent<Light> ();
 		add<my_lights> ("lamp2").gameObject.AddComponent<Light> ();
 		var hand = add<Image> ("hand").gameObject.AddComponent<SpriteAnimator> ();
@@ -79,10 +80,10 @@ public static class Program {
 			SceneManager.LoadScene (2);
 			Engine.frame ();
 		}
-		if (w.Length == 2 && w [0] == "gear") {
-			RCC_UIDashboardButton.gearDirection = int.Parse (w [1]);
-		} else if (w.Length == 2 && w [0] == "wait") {
-			Engine.run (float.Parse (w [1]));
+		if (w.Length == 2 && w [0] == "gear" && int.TryParse (w [1], out int gear)) {
+			RCC_UIDashboardButton.gearDirection = gear;
+		} else if (w.Length == 2 && w [0] == "wait" && float.TryParse (w [1], out float seconds)) {
+			Engine.run (seconds);
 		} else if (w.Length >= 2 && (w [0] == "enter" || w [0] == "exit")) {
 			var collider = find (w.Length == 3 ? w [2] : "car")?.GetComponent<Collider> ();
 			if (find (w [1]) == null || collider == null) {
