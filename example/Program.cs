@@ -85,16 +85,18 @@ public static class Program {
 		} else if (w.Length == 2 && w [0] == "wait" && float.TryParse (w [1], out float seconds)) {
 			Engine.run (seconds);
 		} else if (w.Length >= 2 && (w [0] == "enter" || w [0] == "exit")) {
+			var trigger = find (w [1]);
 			var collider = find (w.Length == 3 ? w [2] : "car")?.GetComponent<Collider> ();
-			if (find (w [1]) == null || collider == null) {
+			if (trigger == null || collider == null) {
 				return "no trigger " + w [1] + " or collider in the scene";
 			}
-			find (w [1]).SendMessage (w [0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", collider);
+			trigger.SendMessage (w [0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", collider);
 		} else if (w.Length == 3 && w [0] == "send") {
-			if (find (w [1]) == null) {
+			var target = find (w [1]);
+			if (target == null) {
 				return "no object " + w [1] + " in the scene";
 			}
-			find (w [1]).SendMessage (w [2]);
+			target.SendMessage (w [2]);
 		} else {
 			return "unknown line: " + line;
 		}

@@ -174,7 +174,7 @@ namespace UnityEngine {
 		}
 		// Start once on new behaviours of active objects, then Update, then scaled time and what falls due.
 		public static void frame () {
-			var behaviours = objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
+			var behaviours = Object.FindObjectsOfType<MonoBehaviour> ();
 			foreach (var b in behaviours.Where (b => !b.started)) {
 				b.started = true;
 				call (b, "Start");
@@ -183,8 +183,11 @@ namespace UnityEngine {
 				call (b, "Update");
 			}
 			now += frame_time * Time.timeScale;
-			while (timers.Count > 0 && timers.Min (t => t.due) <= now) {
+			while (timers.Count > 0) {
 				var next = timers.MinBy (t => t.due);
+				if (next.due > now) {
+					break;
+				}
 				timers.Remove (next);
 				next.act ();
 			}
