@@ -86,7 +86,8 @@ public class game_manager : MonoBehaviour {
 	}
     public void game_resume() {
 		// The pause's pending slow-down and mute would undo the resume.
-		CancelInvoke ();
+		CancelInvoke ("time_zero");
+		CancelInvoke ("stop");
 		Time.timeScale = 1.0f;
 		audio();
         play_sounds.access.btn_clk();
@@ -114,11 +115,13 @@ public class game_manager : MonoBehaviour {
 	public void hits_count() {
 		hits_left--;
 		hits.text = hits_left.ToString ();
-		// Clamped at 0; any later call at zero runs game_fail again.
+		// Clamped at 0; game_fail runs once, on the hit that shows the fail panel.
 		if (hits_left < 1) {
 			hits_left = 0;
 			hits.text = hits_left.ToString ();
-			game_fail ();
+			if (!level_fail.activeSelf) {
+				game_fail ();
+			}
 		}
 	}
 	public void start_sense() {
@@ -131,6 +134,10 @@ public class game_manager : MonoBehaviour {
 		Invoke ("park", 0.5f);
 	}
 	void park() {
+		// A second parking before time slows must not complete and pay the level again.
+		if (level_complete.activeSelf) {
+			return;
+		}
 		play_sounds.access.btn_clk();
 		game_complete();
 	}

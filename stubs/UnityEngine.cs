@@ -60,10 +60,10 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		internal bool started;
 		public void Invoke (string method, float time) {
-			Engine.at (time, () => Engine.call (this, method), this);
+			Engine.at (time, () => Engine.call (this, method), this, method);
 		}
-		public void CancelInvoke () {
-			Engine.cancel (this);
+		public void CancelInvoke (string method) {
+			Engine.cancel (this, method);
 		}
 		// Runs the routine up to its next yield, and resumes it when the WaitForSeconds it gives is due.
 		public void StartCoroutine (IEnumerator routine) {
@@ -155,13 +155,13 @@ namespace UnityEngine {
 		public const float frame_time = 0.02f;
 		static double now;
 		// Invokes name their behaviour; coroutine waits have none.
-		static List<(double due, Action act, MonoBehaviour invoker)> timers = new List<(double, Action, MonoBehaviour)> ();
+		static List<(double due, Action act, MonoBehaviour invoker, string method)> timers = new List<(double, Action, MonoBehaviour, string)> ();
 
-		internal static void at (float delay, Action act, MonoBehaviour invoker = null) {
-			timers.Add ((now + delay, act, invoker));
+		internal static void at (float delay, Action act, MonoBehaviour invoker = null, string method = null) {
+			timers.Add ((now + delay, act, invoker, method));
 		}
-		internal static void cancel (MonoBehaviour invoker) {
-			timers.RemoveAll (t => t.invoker == invoker);
+		internal static void cancel (MonoBehaviour invoker, string method) {
+			timers.RemoveAll (t => t.invoker == invoker && t.method == method);
 		}
 		internal static void call (object target, string method, object value = null) {
 			var m = target.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

@@ -39,7 +39,7 @@ public class LevelTests {
 
 	[Fact]
 	public void parking_completes_the_level () {
-		play ("pref audio true", "pref level 2", "enter cp1 wall", "enter gate", "enter arrow", "enter bay", "enter spot", "wait 0.4");
+		play ("pref audio true", "pref level 2", "enter cp1 wall", "enter gate", "enter arrow", "enter bay", "enter spot", "exit spot", "enter spot", "wait 0.4");
 		shows ("panel none");
 		Assert.StartsWith ("sound: click sound\nsound stops: sensor sound\nsound: complete sound\nsound: ui sound\nad: level win\n", play ("wait 0.2"));
 		shows ("cash 11500 | hits 5 | area U | lvl_rew 11500 | panel complete");
@@ -64,7 +64,7 @@ public class LevelTests {
 		shows ("hits 4 ");
 		var output = play ("send manager hits_count", "send manager hits_count", "send manager hits_count", "send manager hits_count", "send manager hits_count", "wait 1");
 		shows ("time 0.001 | volume 0 | cash 0 | hits 0 | area U | lvl_rew  | panel fail");
-		Assert.Equal (3, output.Split ("sound: fail sound\nsound: ui sound\nad: level lose").Length);
+		Assert.Equal (2, output.Split ("sound: fail sound\nsound: ui sound\nad: level lose").Length);
 	}
 
 	[Fact]
@@ -89,6 +89,8 @@ public class LevelTests {
 		shows ("time 0.001 | volume 1 | cash 0 | hits 5 | area U | lvl_rew  | panel pause");
 		play ("send manager game_resume", "wait 6", "send manager game_pause", "send manager game_resume", "wait 6");
 		shows ("time 1 | volume 1 | cash 0 | hits 5 | area U | lvl_rew  | panel none");
+		play ("enter gate", "enter arrow", "enter bay", "enter spot", "send manager game_pause", "send manager game_resume", "wait 1");
+		shows ("panel complete");
 	}
 
 	[Fact]
