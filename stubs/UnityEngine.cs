@@ -154,7 +154,7 @@ namespace UnityEngine {
 		public static Action<int> build;
 		public const float frame_time = 0.02f;
 		static double now;
-		// Invokes name their behaviour; coroutine waits have none.
+		// Invokes name their behaviour and method; coroutine waits have neither.
 		static List<(double due, Action act, MonoBehaviour invoker, string method)> timers = new List<(double, Action, MonoBehaviour, string)> ();
 
 		internal static void at (float delay, Action act, MonoBehaviour invoker = null, string method = null) {
