@@ -19,7 +19,6 @@ public class game_manager : MonoBehaviour {
     void Start () {
 		Time.timeScale = 1.0f;
 		audio();
-		AdsManager AdsManag = AdsManager.defaultManager;
 		access = this;
 		level_complete.SetActive (false);
 		level_fail.SetActive (false);
