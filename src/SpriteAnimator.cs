@@ -9,14 +9,14 @@ public class SpriteAnimator : MonoBehaviour {
 	int i;
 	// Use this for initialization
 	void Start () {
-		StartCoroutine (emi());
+		StartCoroutine (animate());
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		
 	}
-	IEnumerator emi () {
+	IEnumerator animate () {
 		// i wraps to 0 after the last frame, so this loops until the object is disabled.
 		while (i<= frames.Length) {
 			GetComponent<Image> ().sprite = frames [i];
