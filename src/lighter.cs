@@ -26,16 +26,16 @@ public class lighter : MonoBehaviour
 	{
 		// Gear 0 gives dim red, any other gear full-intensity white.
 		if (RCC_UIDashboardButton.gearDirection == 0) {
-			foreach (my_lights i in lite) {
-				i.gameObject.GetComponent<Light> ().enabled = true;
-				i.gameObject.GetComponent<Light> ().intensity = 0.75f;
-				i.gameObject.GetComponent<Light> ().color = Color.red;
+			foreach (my_lights lamp in lite) {
+				lamp.gameObject.GetComponent<Light> ().enabled = true;
+				lamp.gameObject.GetComponent<Light> ().intensity = 0.75f;
+				lamp.gameObject.GetComponent<Light> ().color = Color.red;
 			}
 		} else {
-			foreach (my_lights i in lite) {
-				i.gameObject.GetComponent<Light> ().enabled = true;
-				i.gameObject.GetComponent<Light> ().intensity = 1.0f;
-				i.gameObject.GetComponent<Light> ().color = Color.white;
+			foreach (my_lights lamp in lite) {
+				lamp.gameObject.GetComponent<Light> ().enabled = true;
+				lamp.gameObject.GetComponent<Light> ().intensity = 1.0f;
+				lamp.gameObject.GetComponent<Light> ().color = Color.white;
 			}
 		}
     }
@@ -43,8 +43,8 @@ public class lighter : MonoBehaviour
     {
         // Releasing turns lights off only in gear 0; in other gears they stay on.
         if (RCC_UIDashboardButton.gearDirection == 0) { 
-			foreach (my_lights i in lite) {
-				i.gameObject.GetComponent<Light> ().enabled = false;
+			foreach (my_lights lamp in lite) {
+				lamp.gameObject.GetComponent<Light> ().enabled = false;
 			}
 		}
     } 
@@ -53,10 +53,10 @@ public class lighter : MonoBehaviour
 		// Braking acts only in gear 0, at full intensity versus 0.75 for throttle.
 		if (RCC_UIDashboardButton.gearDirection == 0)
         { 
-				foreach (my_lights i in lite) {
-					i.gameObject.GetComponent<Light> ().enabled = true;
-					i.gameObject.GetComponent<Light> ().intensity = 1.0f;
-					i.gameObject.GetComponent<Light> ().color = Color.red;
+				foreach (my_lights lamp in lite) {
+					lamp.gameObject.GetComponent<Light> ().enabled = true;
+					lamp.gameObject.GetComponent<Light> ().intensity = 1.0f;
+					lamp.gameObject.GetComponent<Light> ().color = Color.red;
 				}
 			}
     } 
@@ -65,17 +65,17 @@ public class lighter : MonoBehaviour
 		// In gear 0 lights go off but keep dim red settings; other gears light dim white.
 		if (RCC_UIDashboardButton.gearDirection == 0)
         {
-				foreach (my_lights i in lite) {
-					i.gameObject.GetComponent<Light> ().enabled = false;
-					i.gameObject.GetComponent<Light> ().intensity = 0.75f;
-					i.gameObject.GetComponent<Light> ().color = Color.red;
+				foreach (my_lights lamp in lite) {
+					lamp.gameObject.GetComponent<Light> ().enabled = false;
+					lamp.gameObject.GetComponent<Light> ().intensity = 0.75f;
+					lamp.gameObject.GetComponent<Light> ().color = Color.red;
 				}
 			}
 			else {
-				foreach (my_lights i in lite) {
-					i.gameObject.GetComponent<Light> ().enabled = true;
-					i.gameObject.GetComponent<Light> ().intensity = 0.75f;
-					i.gameObject.GetComponent<Light> ().color = Color.white;
+				foreach (my_lights lamp in lite) {
+					lamp.gameObject.GetComponent<Light> ().enabled = true;
+					lamp.gameObject.GetComponent<Light> ().intensity = 0.75f;
+					lamp.gameObject.GetComponent<Light> ().color = Color.white;
 				}
 			}
     } 
